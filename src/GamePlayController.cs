@@ -192,7 +192,7 @@ public class GamePlayController : MonoBehaviour
         {
             // Reports the stored high score, which already includes this run if it beat the
             // record.
-            LeaderBoardController.instance.ReportScore(HighScoreController.instance._hs);
+            LeaderBoardController.instance.ReportScore(HighScoreController.instance.GetHSFromDevice());
         }
         losePanel.SetActive(true);
     }

@@ -90,9 +90,9 @@ public class IBAC : MonoBehaviour
 
         if (count == 3)
         {
-            // Draws 2 to 5, with the upper bound left out. Vertical lasers never come from this
-            // draw, and a 2 falls to the default, which is a bomb.
-            int randomItem = Random.Range(2, 6 );
+            // Draws 2 to 6, with the upper bound left out; a 2 falls to the default, which is a
+            // bomb.
+            int randomItem = Random.Range(2, 7 );
             x = pos[2];
             switch (randomItem)
             {
