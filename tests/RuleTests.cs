@@ -46,13 +46,43 @@ public class RuleTests : GameTest
     public void AnIdOutsideOneToFourteenActsAsTheFirstCharacter()
     {
         Start("CR=20", "COIN=500");
-        Assert.Equal(0, CharacterSave.instance.GetCR_Lock(15));
         CharacterSave.instance.SetCR_Lock(15);
         Assert.Equal(0, CharacterSave.instance.GetCR_Lock(15));
-        Assert.Contains("cover on: CR1", Run("tap Store"));
+        Assert.Contains("ball: cr1 at", Run("tap Play"));
+        Assert.Contains("cover on: CR1", Run("tap Pause", "tap Home", "tap Store"));
         Object.FindObjectsOfType<StoreController>()[0].Unlock(0);
-        Assert.Contains("ball: cr1 at", Run("wait 0.5"));
+        Assert.Contains("[GamePlay]", Run("wait 0.5"));
+        Assert.Equal(1, CharacterSave.instance.GetCR());
         Assert.Equal(500, CoinController.instance.GetCoinFromDevice());
+    }
+
+    [Fact]
+    public void AboutOneBlockInFiveIsATriangleTurnedUprightText()
+    {
+        Continue(4);
+        for (int i = 0; i < 200; i++)
+        {
+            Game.SpawnEnemy(0);
+        }
+        Enemy[] triangles = Blocks.Where(e => e.Type > 0).ToArray();
+        Assert.InRange(triangles.Length, 25, 60);
+        Assert.Equal(new[] { 1, 2, 3, 4 }, triangles.Select(e => e.Type).Distinct().OrderBy(t => t));
+        Assert.All(triangles, e => Assert.Equal(0, e.text.transform.rotation.eulerAngles.z, 3));
+        Assert.All(triangles, e => Assert.Equal((e.Type - 1) * 90, e.transform.rotation.eulerAngles.z, 3));
+    }
+
+    [Fact]
+    public void ABounceSendsTheBallUpBrieflyFasterAndGoesNextTurn()
+    {
+        Continue(4, "SaveItem24=4");
+        Run(ShootUp);
+        CloneBall ball = Object.FindObjectsOfType<CloneBall>().Single();
+        Assert.Equal(500, ball.direction.y);
+        Assert.Equal(17, ball.mrigid.velocity.magnitude, 3);
+        Run("wait 0.5");
+        Assert.Equal(12, ball.mrigid.velocity.magnitude, 3);
+        Run("wait 6");
+        Assert.DoesNotContain(Object.FindObjectsOfType<Item>(), i => i.Type == 4);
     }
 
     [Fact]
