@@ -228,7 +228,10 @@ namespace UnityEngine
             foreach (MonoBehaviour b in target.gameObject.components.OfType<MonoBehaviour>().ToList()) Engine.Send(b, message, arg);
         }
 
-        /// <summary>The first collider along the ray, one that holds the origin included; the Ignore Raycast layer (2) is left out.</summary>
+        /// <summary>
+        /// The first collider along the ray (a circle by its bounds), one that holds the origin
+        /// included; the Ignore Raycast layer (2) is left out.
+        /// </summary>
         public static RaycastHit2D Raycast(Vector2 origin, Vector2 direction, float distance)
         {
             RaycastHit2D best = new RaycastHit2D();

@@ -110,7 +110,6 @@ namespace UnityEngine
 
     public class AudioSource : Behaviour
     {
-        public AudioClip clip;
         public static void PlayClipAtPoint(AudioClip clip, Vector3 position) { }
     }
 
