@@ -90,7 +90,7 @@ public class IBAC : MonoBehaviour
 
         if (count == 3)
         {
-            // Draws 2 to 6, with the upper bound left out; a 2 falls to the default, which is a
+            // Draws 2 to 6, the upper bound 7 left out; a 2 falls to the default, which is a
             // bomb.
             int randomItem = Random.Range(2, 7 );
             x = pos[2];
