@@ -37,8 +37,8 @@ namespace UnityEngine
         public bool IsTouchingLayers(int layerMask)
         {
             Measure();
-            return Physics2D.Live().Any(o => o.gameObject != gameObject && (layerMask & (1 << o.gameObject.layer)) != 0
-                && Physics2D.Depth(this, o, true, out _) > 0);
+            return Physics2D.Live().Where(o => o.gameObject != gameObject && (layerMask & (1 << o.gameObject.layer)) != 0)
+                .Any(o => { o.Measure(); return Physics2D.Depth(this, o, out _) > 0; });
         }
     }
 
@@ -112,9 +112,8 @@ namespace UnityEngine
         }
 
         /// <summary>How far a overlaps b (negative: the gap), and the normal pointing from b toward a.</summary>
-        internal static float Depth(Collider2D a, Collider2D b, bool measure, out Vector2 normal)
+        internal static float Depth(Collider2D a, Collider2D b, out Vector2 normal)
         {
-            if (measure) b.Measure();
             Vector2 ca = a.c, cb = b.c, ha = a.h, hb = b.h, d = ca - cb;
             bool circleA = a is CircleCollider2D, circleB = b is CircleCollider2D;
             if (circleA && circleB)
@@ -157,7 +156,7 @@ namespace UnityEngine
                 if (!body.simulated || body.isKinematic) continue;
                 Collider2D own = body.GetComponent<Collider2D>();
                 Vector2 move = body.velocity * dt;
-                int steps = own == null ? 1 : Math.Clamp((int)Math.Ceiling(move.magnitude / (Math.Min(own.Half.x, own.Half.y) * 0.5f)), 1, 50);
+                int steps = own == null ? 1 : Math.Clamp((int)Math.Ceiling(move.magnitude / (Math.Min(own.h.x, own.h.y) * 0.5f)), 1, 50);
                 for (int i = 0; i < steps; i++)
                 {
                     body.transform.position += (Vector3)(move / steps);
@@ -166,7 +165,7 @@ namespace UnityEngine
                     foreach (Collider2D other in live)
                     {
                         if (other.isTrigger || own.isTrigger || Ignores(own, other)) continue;
-                        float depth = Depth(own, other, false, out Vector2 n);
+                        float depth = Depth(own, other, out Vector2 n);
                         if (depth <= 0) continue;
                         body.transform.position += (Vector3)(n * depth);
                         own.Measure();
@@ -185,14 +184,14 @@ namespace UnityEngine
                     if (Ignores(a, b)) continue;
                     bool trigger = a.isTrigger || b.isTrigger;
                     if (Math.Abs(a.c.x - b.c.x) > a.h.x + b.h.x + Margin || Math.Abs(a.c.y - b.c.y) > a.h.y + b.h.y + Margin) continue;
-                    if (Depth(a, b, false, out _) > (trigger ? 0 : -Margin)) now[(a, b)] = trigger;
+                    if (Depth(a, b, out _) > (trigger ? 0 : -Margin)) now[(a, b)] = trigger;
                 }
             }
             foreach (var pair in now)
             {
                 (Collider2D a, Collider2D b) = pair.Key;
                 if (!a.Live || !b.Live) continue;
-                bool stay = contacts.ContainsKey(pair.Key) || contacts.ContainsKey((b, a));
+                bool stay = contacts.ContainsKey(pair.Key);
                 if (pair.Value)
                 {
                     if (stay) continue;
@@ -209,7 +208,7 @@ namespace UnityEngine
             foreach (var pair in contacts)
             {
                 (Collider2D a, Collider2D b) = pair.Key;
-                if (pair.Value || now.ContainsKey(pair.Key) || now.ContainsKey((b, a)) || !a.Live || !b.Live) continue;
+                if (pair.Value || now.ContainsKey(pair.Key) || !a.Live || !b.Live) continue;
                 Tell(a, "OnCollisionExit2D", Hit(a, b));
                 Tell(b, "OnCollisionExit2D", Hit(b, a));
             }
@@ -219,7 +218,7 @@ namespace UnityEngine
 
         static Collision2D Hit(Collider2D self, Collider2D other)
         {
-            Depth(self, other, false, out Vector2 normal);
+            Depth(self, other, out Vector2 normal);
             return new Collision2D { gameObject = other.gameObject, collider = other, contacts = new[] { new ContactPoint2D { normal = normal } } };
         }
 
