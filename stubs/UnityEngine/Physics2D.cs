@@ -103,7 +103,7 @@ namespace UnityEngine
 
         internal static List<Collider2D> Live()
         {
-            return Engine.objects.Where(g => g.activeInHierarchy).SelectMany(g => g.components).OfType<Collider2D>().Where(c => c.enabled).ToList();
+            return Object.FindObjectsOfType<Collider2D>().Where(c => c.enabled).ToList();
         }
 
         internal static void Forget(GameObject body)
