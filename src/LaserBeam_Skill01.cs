@@ -5,6 +5,8 @@ public class LaserBeam_Skill01 : MonoBehaviour
 
     public int direction;
     public float speed;
+    // Destroy waits for the end of the frame, so a second hit or the top can come first.
+    bool counted;
 
     // Update is called once per frame
     void Update()
@@ -30,6 +32,11 @@ public class LaserBeam_Skill01 : MonoBehaviour
     /// </summary>
     void CheckSkillCount()
     {
+        if (counted)
+        {
+            return;
+        }
+        counted = true;
         Skill.instance.count++;
         if (Skill.instance.count >= 7)
         {
