@@ -167,6 +167,11 @@ public class GamePlayController : MonoBehaviour
     }
     public void Lose()
     {
+        // Every block on the dead line calls this in the same step; the run is lost once.
+        if (IsLose)
+        {
+            return;
+        }
         // IsLose must be set before any save so that SaveGame wipes the stored run instead of
         // saving a lost board.
         IsLose = true;

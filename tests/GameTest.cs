@@ -46,12 +46,12 @@ public abstract class GameTest : IDisposable
     }
 
     /// <summary>
-    /// A saved run at score 7 (record 5) whose bottom block reaches the dead line after one volley;
-    /// a block at the top (cell 49) and one lower down (cell 21) wait on the lose.
+    /// A saved run at score 7 (record 5) whose two bottom blocks reach the dead line together after
+    /// one volley; a block at the top (cell 49) and one lower down (cell 21) wait on the lose.
     /// </summary>
     protected string LoseRun()
     {
-        Continue(7, "HS=5", "SaveBox0=1", "SaveBox49=9", "SaveBox21=9");
+        Continue(7, "HS=5", "SaveBox0=1", "SaveBox1=1", "SaveBox49=9", "SaveBox21=9");
         return Run(ShootUp, "wait 6");
     }
 

@@ -90,7 +90,7 @@ public class PlayTests : GameTest
     public void J10_ABlockOnTheDeadLineLosesTheRun()
     {
         string printed = LoseRun();
-        Assert.Contains("Ads (stand-in): an interstitial would show here", printed);
+        Assert.Single(printed.Split('\n'), l => l == "Ads (stand-in): an interstitial would show here");
         Assert.Contains("LoseScore: 8", printed);
         Assert.Contains("LoseHighScore: 8", printed);
         Assert.Equal(0, Time.timeScale);
