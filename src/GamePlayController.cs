@@ -402,6 +402,11 @@ public class GamePlayController : MonoBehaviour
     /// </summary>
     void SaveGame()
     {
+        // At score 0 no turn has started (the continue question is up), so the stored run stays.
+        if (score_int == 0)
+        {
+            return;
+        }
         if (!IsLose)
         {
             if (SaveGameController.instance != null)

@@ -136,9 +136,10 @@ public class PlayTests : GameTest
         Start("FirstTime=1");
         Run("tap Play", ShootUp, "wait 6", ShootUp, "wait 6");
         string board = Board;
-        Run("tap Pause", "tap Home", "tap Play");
+        Run("tap Pause", "tap Home", "tap Play", "pause");
         Assert.Equal(0, Game.score_int);
-        Run("tap ContinueGame");
+        Assert.Contains("\nSaveScore=3\n", SavedKeys);
+        Run("resume", "tap ContinueGame");
         Assert.Equal(3, Game.score_int);
         Assert.Equal(board, Board);
         Run("pause");
