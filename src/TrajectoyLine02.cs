@@ -98,7 +98,7 @@ private void createDotLine()//tạo dot line với số lượng là amountOfBal
     {
         for (int i = 0; i < amountOfBall; i++)
         {
-            GameObject dot =  Instantiate(dot_prefab, transform.position, Quaternion.identity, dot_parent) as GameObject ;
+            GameObject dot =  Instantiate(dot_prefab, transform.position, Quaternion.identity, dot_parent);
             dot.transform.localScale = new Vector3(1f, 1f, 1f);
             dot.GetComponent<Dot02>().Index = i;
             dots.Add(dot.GetComponent<Dot02>());
@@ -155,11 +155,11 @@ private void createDotLine()//tạo dot line với số lượng là amountOfBal
 	{
 		int count = 0;
 		
-		for (int cot = 0; cot <isHide.Length; cot++)
+		for (int i = 0; i <isHide.Length; i++)
 		{
-			if (isHide[cot])
+			if (isHide[i])
 			{
-				Index = cot;
+				Index = i;
 				break;
 			}
 			count++;
