@@ -48,9 +48,9 @@ public class Dot02 : MonoBehaviour {
 			img.transform.localScale = localScale;
 		}
 
-		// 512 is the bit mask for layer 9; a dot overlapping that layer is flagged hidden at its
+		// The line's mask selects layer 9; a dot overlapping that layer is flagged hidden at its
 		// Index in the shared line.
-		if(col.IsTouchingLayers(512))
+		if(col.IsTouchingLayers(TrajectoyLine02.instance.layer))
 		{
 			TrajectoyLine02.instance.isHide[Index] = true;
 			// The line is reloaded every frame for every dot, whether or not its state changed.

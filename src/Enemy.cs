@@ -59,7 +59,7 @@ public class Enemy : MonoBehaviour {
 		text.text = life.ToString();
 		// The explosion object is removed after 2 seconds, separately from the block.
 		if(life <= 0 ){
-			GameObject ins_explosion = Instantiate(explosion, transform.position, Quaternion.Euler(new Vector3(0, 0, 0)));
+			GameObject ins_explosion = Instantiate(explosion, transform.position, Quaternion.identity);
 			Destroy(ins_explosion,2f);
         	Destroy(gameObject);	
 		}

@@ -131,7 +131,7 @@ public class IBAC : MonoBehaviour
     public void LoadGame_Continue_Group()
     {
         // Walks the 56 saved cells, which is 8 rows of 7. Cells holding 0 have no item.
-        for (int i = 0; i < 56; i++)
+        for (int i = 0; i < SaveGameController.instance.AMOUNTOFBOX; i++)
         {
             if (SaveGameController.instance.GetValue_Items(i) != 0)
             {
