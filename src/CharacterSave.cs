@@ -161,10 +161,10 @@ public class CharacterSave : MonoBehaviour
         return PlayerPrefs.GetInt(CR);
     }
 
-    public void SetCR(int level)
+    public void SetCR(int id)
     {
-        PlayerPrefs.SetInt(CR, level);
-        ChooseID = level;
+        PlayerPrefs.SetInt(CR, id);
+        ChooseID = id;
     }
 
 

@@ -64,10 +64,10 @@ public class CloneBall : MonoBehaviour {
 	void OnTriggerEnter2D(Collider2D collision)
     {
 		if(collision.tag == "BounceItem"){
-			float temp = UnityEngine.Random.Range(-5f,5f);
+			float randomX = UnityEngine.Random.Range(-5f,5f);
 			// Horizontal part ranges from -500 to 500 with vertical fixed at 500, so the ball
 			// always leaves a bounce item heading upward, at most 45 degrees off vertical.
-			direction = new Vector2(temp*100f ,500f);
+			direction = new Vector2(randomX*100f ,500f);
 
 			StartCoroutine(BounceEffect());
 		}

@@ -40,9 +40,9 @@ public class CoinController : MonoBehaviour
         return PlayerPrefs.GetInt(COIN);
     }
 
-    public void SetCoinToDevice(int level)
+    public void SetCoinToDevice(int coin)
     {
-        PlayerPrefs.SetInt(COIN, level);
+        PlayerPrefs.SetInt(COIN, coin);
     }
 
     /// <summary>
@@ -64,9 +64,9 @@ public class CoinController : MonoBehaviour
     /// balance covers it, e.g. 250 becomes 50. It returns true after payment but does not unlock;
     /// the caller must call SetCR_Lock.
     /// </summary>
-    public bool BuyCR(bool IsUnLook)
+    public bool BuyCR(bool IsUnlock)
     {
-        if (IsUnLook == false)
+        if (IsUnlock == false)
         {
             if (PlayerPrefs.GetInt(COIN) >= 200)
             {

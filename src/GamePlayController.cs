@@ -213,13 +213,12 @@ public class GamePlayController : MonoBehaviour
     }
     public void DeleteAll()
     {
-        Enemy[] e = FindObjectsOfType<Enemy>();
-        foreach (Enemy o in e)
+        Enemy[] enemies = FindObjectsOfType<Enemy>();
+        foreach (Enemy enemy in enemies)
         {
-            Transform x = o.GetComponent<RectTransform>();
-            if (x.localPosition.y <= 250)
+            if (enemy.GetComponent<RectTransform>().localPosition.y <= 250)
             {
-                Destroy(o.gameObject);
+                Destroy(enemy.gameObject);
             }
         }
     }
@@ -413,21 +412,21 @@ public class GamePlayController : MonoBehaviour
             {
                 SaveGameController.instance.SetValue_Score(score_int);
                 SaveGameController.instance.SetValue_AmounOfBall(Player.instance.temp_numberclone);
-                Enemy[] o_e = FindObjectsOfType<Enemy>();
+                Enemy[] enemies = FindObjectsOfType<Enemy>();
                 // Old boxes are cleared before writing, so cells that are now empty do not bring
                 // back stale blocks.
                 SaveGameController.instance.ResetBox();
-                for (int i = 0; i < o_e.Length; i++)
+                for (int i = 0; i < enemies.Length; i++)
                 {
-                    int pos = (int)(o_e[i].vec_temp.x / 150 + 3 + ((o_e[i].vec_temp.y / 150 + 4) * 7));
-                    SaveGameController.instance.SetValue_Boxs(pos, o_e[i].life);
-                    SaveGameController.instance.SetValue_Types(pos, o_e[i].Type);
+                    int pos = (int)(enemies[i].vec_temp.x / 150 + 3 + ((enemies[i].vec_temp.y / 150 + 4) * 7));
+                    SaveGameController.instance.SetValue_Boxs(pos, enemies[i].life);
+                    SaveGameController.instance.SetValue_Types(pos, enemies[i].Type);
                 }
-                Item[] o_i = FindObjectsOfType<Item>();
-                for (int i = 0; i < o_i.Length; i++)
+                Item[] items = FindObjectsOfType<Item>();
+                for (int i = 0; i < items.Length; i++)
                 {
-                    int pos = (int)(o_i[i].vec_temp.x / 150 + 3 + ((o_i[i].vec_temp.y / 150 + 4) * 7));
-                    SaveGameController.instance.SetValue_Items(pos, o_i[i].Type);
+                    int pos = (int)(items[i].vec_temp.x / 150 + 3 + ((items[i].vec_temp.y / 150 + 4) * 7));
+                    SaveGameController.instance.SetValue_Items(pos, items[i].Type);
                 }
             }
         }
@@ -464,8 +463,8 @@ public class GamePlayController : MonoBehaviour
         int x = _pos - ((y + 3) * 7) - 3;
 
         GameObject clone;
-        int random = SaveGameController.instance.GetValue_Types(_pos);
-        if (random == 0)
+        int type = SaveGameController.instance.GetValue_Types(_pos);
+        if (type == 0)
         {
             clone = Instantiate(prefabs_Enemy);
             clone.transform.rotation = Quaternion.identity;
@@ -476,7 +475,7 @@ public class GamePlayController : MonoBehaviour
             clone = Instantiate(prefabs_Enemy_Triangle);
             clone.transform.rotation = Quaternion.identity;
             clone.GetComponent<Enemy>().Type = 1;
-            switch (random)
+            switch (type)
             {
                 case 2:
                     clone.transform.localRotation = Quaternion.Euler(new Vector3(0, 0, 90));
