@@ -247,8 +247,7 @@ public class CharacterSave : MonoBehaviour
         // Array index i holds character i + 1, so IsUnlockCR[0] is CR1 and IsUnlockCR[13] is CR14.
         for (int i = 0; i < 14; i++)
         {
-            int j = i + 1;
-            if (GetCR_Lock(j) != 0)
+            if (GetCR_Lock(i + 1) != 0)
             {
                 IsUnlockCR[i] = true;
             }

@@ -15,7 +15,7 @@ public class FixBGWithCanvas : MonoBehaviour {
 	// Update is called once per frame
 	void Update () {
 		// Checked every frame so a resolution or orientation change switches the background.
-		sizeBG = (float)( Screen.width) / (float)(Screen.height) ;
+		sizeBG = (float)Screen.width / Screen.height;
 		// Width/height between 0.55 and 0.6 covers 9:16 (0.5625); every other ratio gets the 3:4
 		// background.
 		if(sizeBG < 0.6f && sizeBG >= 0.55f ){
