@@ -6,7 +6,7 @@ using Xunit;
 public class HomeTests : GameTest
 {
     [Fact]
-    public void J1_PlayShowsAnInterstitialAndLoadsGamePlay()
+    public void PlayShowsAnInterstitialAndLoadsGamePlay()
     {
         Start();
         string printed = Run("tap Play");
@@ -15,7 +15,7 @@ public class HomeTests : GameTest
     }
 
     [Fact]
-    public void J2_StoreOpensAndBackOrEscapeReturnsHome()
+    public void StoreOpensAndBackOrEscapeReturnsHome()
     {
         Start();
         Assert.Contains("[StoreScene]", Run("tap Store"));
@@ -25,7 +25,7 @@ public class HomeTests : GameTest
     }
 
     [Fact]
-    public void J4_ShareFromHomeAndFromTheLosePanel()
+    public void ShareFromHomeAndFromTheLosePanel()
     {
         Start();
         Assert.Contains("Share (stand-in)", Run("tap Share"));
@@ -34,7 +34,7 @@ public class HomeTests : GameTest
     }
 
     [Fact]
-    public void J5_RateAndMoreAppsOpenTheirAddresses()
+    public void RateAndMoreAppsOpenTheirAddresses()
     {
         Start();
         Assert.Contains("OpenURL: https://play.google.com/store/apps/developer?id=", Run("tap MoreApps"));
@@ -42,7 +42,7 @@ public class HomeTests : GameTest
     }
 
     [Fact]
-    public void J16_SoundButtonIsKeptAcrossStarts()
+    public void SoundButtonIsKeptAcrossStarts()
     {
         Start();
         Assert.Contains("Volume [volumeOff]", Run("tap Volume"));
@@ -56,7 +56,7 @@ public class HomeTests : GameTest
     }
 
     [Fact]
-    public void J17_CoinBalanceOnHomeStoreAndGame()
+    public void CoinBalanceOnHomeStoreAndGame()
     {
         Start("COIN=37");
         Assert.Contains("CoinText: 37", Screen);
@@ -65,7 +65,7 @@ public class HomeTests : GameTest
     }
 
     [Fact]
-    public void J18_TutorialOnTheFirstGameOnly()
+    public void TutorialOnTheFirstGameOnly()
     {
         Start();
         Assert.Contains("TutorialText", Run("tap Play"));
@@ -76,7 +76,7 @@ public class HomeTests : GameTest
     }
 
     [Fact]
-    public void J19_BackgroundFollowsTheScreenShape()
+    public void BackgroundFollowsTheScreenShape()
     {
         Start();
         Assert.Contains("background: BG916", Screen);

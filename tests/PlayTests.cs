@@ -7,7 +7,7 @@ using Xunit;
 public class PlayTests : GameTest
 {
     [Fact]
-    public void J3_LeaderboardOpensAndALostRunReportsTheNewRecord()
+    public void LeaderboardOpensAndALostRunReportsTheNewRecord()
     {
         Start();
         Assert.Contains("Leaderboard (stand-in): no online board", Run("tap Leaderboard"));
@@ -15,7 +15,7 @@ public class PlayTests : GameTest
     }
 
     [Fact]
-    public void J6_EachTurnRaisesTheScoreAndStepsANewRowIn()
+    public void EachTurnRaisesTheScoreAndStepsANewRowIn()
     {
         Start();
         Run("tap Play", "tap Back");
@@ -32,7 +32,7 @@ public class PlayTests : GameTest
     }
 
     [Fact]
-    public void J7_ADragAimsAndFiresAndTheBallsComeBack()
+    public void ADragAimsAndFiresAndTheBallsComeBack()
     {
         Continue(4, "SaveBox45=5");
         Assert.Contains("aim line: hidden", Run("drag 540 900 540 1400"));
@@ -52,7 +52,7 @@ public class PlayTests : GameTest
     }
 
     [Fact]
-    public void J8_ItemsGiveBallsCoinsBlastsAndLasers()
+    public void ItemsGiveBallsCoinsBlastsAndLasers()
     {
         // Up the middle column: a ball, a coin, a horizontal laser with blocks in its row, a
         // vertical laser under a block, and a bomb between two blocks; a coin at the bottom left.
@@ -72,7 +72,7 @@ public class PlayTests : GameTest
     }
 
     [Fact]
-    public void J9_SkillBeamsDestroyTheLowestBlockOfEachColumn()
+    public void SkillBeamsDestroyTheLowestBlockOfEachColumn()
     {
         Continue(4, "SaveBox7=3", "SaveBox14=3", "SaveBox38=30", "SaveBox13=3");
         Run("wait 0.5", "tap Skill01");
@@ -87,7 +87,7 @@ public class PlayTests : GameTest
     }
 
     [Fact]
-    public void J10_ABlockOnTheDeadLineLosesTheRun()
+    public void ABlockOnTheDeadLineLosesTheRun()
     {
         string printed = LoseRun();
         Assert.Single(printed.Split('\n'), l => l == "Ads (stand-in): an interstitial would show here");
@@ -101,7 +101,7 @@ public class PlayTests : GameTest
     }
 
     [Fact]
-    public void J11_ContinueGivesOneMoreLifeOncePerRun()
+    public void ContinueGivesOneMoreLifeOncePerRun()
     {
         LoseRun();
         string printed = Run("tap Continue");
@@ -116,7 +116,7 @@ public class PlayTests : GameTest
     }
 
     [Fact]
-    public void J12_PauseResumeSpeedRestartAndHome()
+    public void PauseResumeSpeedRestartAndHome()
     {
         Continue(4);
         Assert.Contains("[GamePlay] time x0", Run("tap Pause"));
@@ -131,7 +131,7 @@ public class PlayTests : GameTest
     }
 
     [Fact]
-    public void J13_ALeftRunIsSavedAndContinuedAndALostOneWiped()
+    public void ALeftRunIsSavedAndContinuedAndALostOneWiped()
     {
         Start("FirstTime=1");
         Run("tap Play", ShootUp, "wait 6", ShootUp, "wait 6");

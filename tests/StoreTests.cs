@@ -4,7 +4,7 @@ using Xunit;
 public class StoreTests : GameTest
 {
     [Fact]
-    public void J14_BuySelectAndEarnCoinsInTheStore()
+    public void BuySelectAndEarnCoinsInTheStore()
     {
         Start("COIN=160");
         Run("tap Store");
@@ -22,7 +22,7 @@ public class StoreTests : GameTest
     }
 
     [Fact]
-    public void J15_TheChosenCharacterIsOnTheBall()
+    public void TheChosenCharacterIsOnTheBall()
     {
         Start("CR=5", "CR5=1");
         Assert.Contains("ball: cr5 at", Run("tap Play"));
